@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameNameLanguage : MonoBehaviour {
+
+    public string DetectLanguage()
+    {
+            return Application.systemLanguage.ToString();
+    }
+    private TextAsset galrirelLanguage;
+    public Sprite en;
+    public Sprite ru;
+	// Use this for initialization
+	void Start () {
+        galrirelLanguage = (TextAsset)Resources.Load("Localization/" + DetectLanguage() + ".xml");
+        if (DetectLanguage() == "Russian")
+        {
+          gameObject.GetComponent<Image>().sprite = ru;  
+        }
+        if (DetectLanguage() != "Russian")
+        {
+            gameObject.GetComponent<Image>().sprite = en; 
+        }
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Ghost_Spawn_Control : MonoBehaviour {
+	
+	public GameObject[] ghosts;
+	
+	public void SpawnGhost(string ghost_Name, Vector3 ghost_Position)
+	{
+		foreach(GameObject ghost in ghosts)
+		{
+			if (ghost.name == ghost_Name)
+			{ GameObject ghostInsp = Instantiate(ghost,ghost_Position,transform.rotation) as GameObject;
+			ghostInsp.name = "Ghost_"+ghost_Name.ToString();
+			}
+		}
+	}
+}

@@ -1,0 +1,77 @@
+namespace Soomla.Store.Ghostanoid
+{
+  using Soomla;
+  using Soomla.Store;
+  using System.Collections.Generic;
+  using UnityEngine;
+
+  public class Foo : MonoBehaviour {
+    VirtualCurrencyPack one;
+    VirtualCurrencyPack three;
+    VirtualCurrencyPack five;
+    VirtualCurrencyPack ten;
+    VirtualCurrencyPack twentyfive;
+    VirtualCurrencyPack fifty;
+    VirtualCurrencyPack hundred;
+
+    string s = "<nothing>";
+
+    void Start() {
+      StoreEvents.OnSoomlaStoreInitialized += this.onStoreControllerInitialized;
+      StoreEvents.OnMarketPurchaseStarted += this.onMarketPurchaseStarted;
+      StoreEvents.OnMarketPurchase += this.onMarketPurchase;
+      StoreEvents.OnItemPurchaseStarted += this.onItemPurchaseStarted;
+      StoreEvents.OnItemPurchased += this.onItemPurchased;
+      StoreEvents.OnUnexpectedErrorInStore += onUnexpectedErrorInStore;
+      StoreEvents.OnMarketItemsRefreshFinished += this.onMarketItemsRefreshFinished;
+
+      SoomlaStore.Initialize(new GhostanoidAssets());
+    }
+
+    public void onMarketItemsRefreshFinished(List<MarketItem> marketItems) {
+      foreach (MarketItem marketItem in marketItems) {
+        string price = marketItem.MarketPriceAndCurrency;
+        string pi = marketItem.ProductId;
+      }
+    }
+
+    public void onMarketPurchaseStarted(PurchasableVirtualItem pvi) {
+      Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
+      s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+    }
+
+    public void onMarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra) {
+      Debug.Log("OnMarketPurchase: " + pvi.ItemId);
+      s += "OnMarketPurchase: " + pvi.ItemId;
+    }
+
+    public void onItemPurchaseStarted(PurchasableVirtualItem pvi) {
+
+      Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
+      s += "OnItemPurchaseStarted: " + pvi.ItemId;
+    }
+
+    public void onItemPurchased(PurchasableVirtualItem pvi, string payload) {
+      Debug.Log("OnItemPurchased: " + pvi.ItemId);
+      s += "OnItemPurchased: " + pvi.ItemId;
+    }
+
+    public void onStoreControllerInitialized() {
+      one = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("100_coins");
+      three = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("400_coins");
+      five = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("800_coins");
+      ten = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("1700_coins");
+      twentyfive = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("3800_coins");
+      fifty = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("9001_coins");
+      hundred = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("20000_coins");
+
+      Debug.Log("OnStoreControllerInitialized");
+      s += "OnStoreControllerInitialized";
+    }
+
+    public void onUnexpectedErrorInStore(string err) {
+      Debug.Log("OnUnexpectedErrorInStore" + err);
+      s += "OnUnexpectedErrorInStore" + err;
+    }
+  }
+}
