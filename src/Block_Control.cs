@@ -24,7 +24,7 @@ public class Block_Control : MonoBehaviour {
 		IncreaseBallSpeed,
 		DecreaseBallSpeed,
 		Minigun,
-		Shield,
+		ShieldBall,
 		Freeze,
 		Clay,
 		IncreasePlatformSize,
@@ -229,7 +229,6 @@ public class Block_Control : MonoBehaviour {
 			showScore = false;
 		}
 		cached_LevelData.levelScore += blockScore;
-		blockScore = 0;
 		spawnedGhostType = SpawnGhost.None;
 
 

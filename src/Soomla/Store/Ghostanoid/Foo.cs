@@ -57,13 +57,13 @@ namespace Soomla.Store.Ghostanoid
     }
 
     public void onStoreControllerInitialized() {
-      one = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("100_coins");
-      three = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("400_coins");
-      five = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("800_coins");
-      ten = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("1700_coins");
-      twentyfive = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("3800_coins");
-      fifty = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("9001_coins");
-      hundred = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("20000_coins");
+      one = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_100");
+      three = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_400");
+      five = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_800");
+      ten = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_1700");
+      twentyfive = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_3800");
+      fifty = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_9001");
+      hundred = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_20000");
 
       Debug.Log("OnStoreControllerInitialized");
       s += "OnStoreControllerInitialized";
