@@ -14,10 +14,10 @@ using Soomla.Store.Ghostanoid;
 
 public static class Program {
 
-	static T Add<T>(string name, GameObject parent = null) where T : Component {
+	public static T Add<T>(string name, GameObject parent = null) where T : Component {
 		return Host.Make(name, parent, typeof(T)).GetComponent<T>();
 	}
-	static Text Label(string name, GameObject parent) { return Add<Text>(name, parent); }
+	public static Text Label(string name, GameObject parent) { return Add<Text>(name, parent); }
 
 	public static void Main() {
 		Host.AddScene("Preview", BuildPreview);
@@ -71,7 +71,7 @@ public static class Program {
 		Host.Run(4f);
 	}
 
-	static void BuildPreview() {
+	public static void BuildPreview() {
 		ImagePreview preview = Add<ImagePreview>("Preview");
 		preview.gameObject.AddComponent<Image>();
 		preview.enPreview = new Sprite { name = "preview_en" };
@@ -80,7 +80,7 @@ public static class Program {
 		Add<AdMobCacheHere>("AdMob");
 	}
 
-	static void BuildMainMenu() {
+	public static void BuildMainMenu() {
 		Add<Camera>("Main Camera").tag = "MainCamera";
 		Add<Foo>("Store");
 		Add<FIRST_TIME_GIFT>("Gift");
@@ -93,7 +93,7 @@ public static class Program {
 		loader.gameObject.AddComponent<Button>().onClick.AddListener(() => loader.LoadLevel("1_1"));
 	}
 
-	static void BuildLevel() {
+	public static void BuildLevel() {
 		GameObject cam = Host.Make("Main Camera", null, typeof(Camera), typeof(Level_Data_Control), typeof(Drop_Items_Control), typeof(Ghost_Spawn_Control));
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
@@ -149,10 +149,17 @@ public static class Program {
 		foreach(string size in new[] { "Small", "Normal", "Large" }) {
 			GameObject p = Host.Make(size, platform, typeof(Collider2D), typeof(Platfoms_Colliders));
 			p.tag = "PlayerPlatform";
+			foreach(string side in new[] { "Left", "Right" })
+				Host.Make(side + "Barrel", Host.Make(side + "Gun", Host.Make(side, p))).transform.localPosition = new Vector3(side == "Left" ? -0.4f : 0.4f, 0.2f, 0);
 			p.SetActive(size == "Normal");
 			sizes.Add(p);
 		}
 		control.platforms = sizes.ToArray();
+		GameObject ammo = Host.Prefab("Ammo", typeof(Rigidbody2D), typeof(Collider2D), typeof(Item_Control));
+		ammo.tag = "LaunchedAmmunition";
+		ammo.GetComponent<Rigidbody2D>().isKinematic = true;
+		ammo.GetComponent<Item_Control>().itemType = Item_Control.ItemType.Ammo;
+		control.minigunAmmoTypes = new[] { ammo };
 
 		GameObject ball = Host.Make("PlayerBall", null, typeof(Rigidbody2D), typeof(Collider2D), typeof(AudioSource), typeof(Player_Ball_Control));
 		ball.tag = "PlayerBall";
@@ -170,7 +177,7 @@ public static class Program {
 		MakeBlock("Block3", new Vector3(1.5f, 3, 0), 3, Block_Control.BlockPartBehavior.Explosion, 3);
 	}
 
-	static void MakeBlock(string name, Vector3 position, int hitPoints, Block_Control.BlockPartBehavior behaviour, int parts) {
+	public static Block_Control MakeBlock(string name, Vector3 position, int hitPoints, Block_Control.BlockPartBehavior behaviour, int parts) {
 		GameObject block = Host.Make(name, null, typeof(Block_Control));
 		block.tag = "Block";
 		block.transform.position = position;
@@ -182,5 +189,6 @@ public static class Program {
 			part.transform.localPosition = new Vector3(i * 0.3f - 0.3f, 0, 0);
 			part.GetComponent<Rigidbody2D>().isKinematic = true;
 		}
+		return control;
 	}
 }
