@@ -77,7 +77,7 @@ namespace UnityEngine {
 			Application.loadedLevelName = name;
 			Application.loadedLevel = sceneNames.IndexOf(name);
 			Action builder;
-			if(builders.TryGetValue(name, out builder)) Build(builder);
+			if(builders.TryGetValue(name, out builder) && builder != null) Build(builder);
 		}
 
 		/* Runs build with waking held back, as a scene or prefab is wired before it wakes. */
