@@ -313,11 +313,19 @@ public class LevelTests {
 
 	[Fact]
 	public void J18_PowerUps() {
-		Play.Level();
-		GameObject caught = Catch("IncreaseBallSize");
-		Assert.Equal(Player_Ball_Control.BallSizes.Large, Play.Ball.ballSize);
+		Play.Level("1_1", () => {
+			GameObject.Find("Block1").GetComponent<Block_Control>().dropItem = Block_Control.Items.ShieldBall;
+			GameObject.Find("Main Camera").GetComponent<Drop_Items_Control>().Items = new[] { Play.Item("ShieldBall") };
+		});
+		Play.Trigger(GameObject.Find("Block1").transform.GetChild(0).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+		Host.Frame();
+		GameObject caught = GameObject.Find("ShieldBall");
+		Play.Trigger(Play.PaddlePart, caught);
+		Assert.Equal(Player_Ball_Control.BallStates.Shield, Play.Ball.ballState);
 		Assert.True(caught.GetComponent<Animator>().GetBool("PickedUp"));
 		Assert.True(caught.rigidbody2D.isKinematic && !caught.collider2D.enabled);
+		Catch("IncreaseBallSize");
+		Assert.Equal(Player_Ball_Control.BallSizes.Large, Play.Ball.ballSize);
 		Catch("FireBall");
 		Assert.Equal(Player_Ball_Control.BallStates.Fire, Play.Ball.ballState);
 		Catch("IncreasePlatformSize");
@@ -338,8 +346,6 @@ public class LevelTests {
 		Catch("DecreaseBallSpeed");
 		Catch("DecreaseBallSpeed");
 		Assert.Equal(Player_Ball_Control.BallSpeeds.Slow, ball.ballSpeed);
-		Catch("ShieldBall");
-		Assert.Equal(Player_Ball_Control.BallStates.Shield, ball.ballState);
 		Catch("DecreasePlatformSize");
 		Assert.Equal("Small", Play.PaddlePart.name);
 		Catch("Clay");
