@@ -90,7 +90,7 @@ public class LevelTests {
 		Host.PointAt(new Vector2(2, 2));
 		Host.Frame();
 		Vector3 toPointer = (new Vector3(2, 2, 0) - ball.ballArrow.transform.position).normalized;
-		Assert.True(Vector3.Dot(ball.ballArrow.transform.rotation * Vector3.up, toPointer) > 0.999f);
+		Assert.True((ball.ballArrow.transform.rotation * Vector3.up - toPointer).sqrMagnitude < 1e-6f);
 		Play.Launch(new Vector2(2, 2));
 		Host.Run(0.1f);
 		Assert.Equal(Player_Ball_Control.BallMovement.Free, ball.ballMovement);
@@ -194,7 +194,7 @@ public class LevelTests {
 			cam.GetComponent<Ghost_Spawn_Control>().ghosts = new[] { Play.Ghost("Ghost_Basic", Ghost_Control.GhostType.Basic) };
 		});
 		GameObject ball = Play.Ball.gameObject;
-		Transform first = block.transform.GetChild(0), second = block.transform.GetChild(1);
+		Transform first = block.transform.FindChild("Part1"), second = block.transform.FindChild("Part2");
 		Play.Hit(ball, first.gameObject);
 		Host.Frame();
 		Assert.Equal(1, block.hitPoints);
@@ -210,8 +210,8 @@ public class LevelTests {
 		Assert.NotNull(GameObject.Find("IncreaseBallSize"));
 		Assert.NotNull(GameObject.Find("Ghost_Ghost_Basic"));
 		Transform popups = GameObject.Find("InformationContainer").transform;
-		Assert.Equal(1, popups.childCount);
-		Assert.Equal("200", popups.GetChild(0).GetComponent<Score_POPUP>().scoreText.text);
+		Assert.Equal(1, Play.Children(popups));
+		Assert.Equal("200", popups.FindChild("ScorePopUp(Clone)").GetComponent<Score_POPUP>().scoreText.text);
 		Host.Run(3);
 		Assert.False(first.gameObject.activeSelf || second.gameObject.activeSelf);
 		Assert.Equal(0, block.aliveChilds);
@@ -230,7 +230,7 @@ public class LevelTests {
 	[Fact]
 	public void TogglePartsTakeTurnsAndSerialPartsFlyInOrder() {
 		Block_Control block = Block(Block_Control.BlockPartBehavior.Toggle, 3);
-		Transform[] parts = { block.transform.GetChild(0), block.transform.GetChild(1), block.transform.GetChild(2) };
+		Transform[] parts = { block.transform.FindChild("Part1"), block.transform.FindChild("Part2"), block.transform.FindChild("Part3") };
 		for(int i = 1; i < 3; i++) {
 			parts[i].collider2D.enabled = false;
 			parts[i].GetComponent<SpriteRenderer>().enabled = false;
@@ -241,9 +241,9 @@ public class LevelTests {
 		Assert.False(parts[2].collider2D.enabled);
 
 		block = Block(Block_Control.BlockPartBehavior.Serial, 3);
-		Play.Hit(Play.Ball.gameObject, block.transform.GetChild(2).gameObject);
-		Assert.False(block.transform.GetChild(0).rigidbody2D.isKinematic);
-		Assert.True(block.transform.GetChild(2).rigidbody2D.isKinematic);
+		Play.Hit(Play.Ball.gameObject, block.transform.FindChild("Part3").gameObject);
+		Assert.False(block.transform.FindChild("Part1").rigidbody2D.isKinematic);
+		Assert.True(block.transform.FindChild("Part3").rigidbody2D.isKinematic);
 		Assert.Equal(2, block.hitPoints);
 	}
 
@@ -253,18 +253,18 @@ public class LevelTests {
 		Level_Data_Control level = Camera.main.GetComponent<Level_Data_Control>();
 		GameObject ammo = Host.Make("Shot", null, typeof(Collider2D));
 		ammo.tag = "LaunchedAmmunition";
-		Play.Trigger(block.transform.GetChild(0).gameObject, ammo);
+		Play.Trigger(block.transform.FindChild("Part1").gameObject, ammo);
 		Host.Frame();
 		Assert.False(ammo);
 		Assert.Equal(2, block.hitPoints);
-		Play.Trigger(block.transform.GetChild(1).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+		Play.Trigger(block.transform.FindChild("Part2").gameObject, Host.Make("Fire", null, typeof(Collider2D)));
 		Assert.Equal(0, block.hitPoints);
 		Assert.Equal(300, level.levelScore);
 		Assert.Contains(block.gameObject, level.destroyedBlocksList);
 
 		block = Block(Block_Control.BlockPartBehavior.Explosion, 1, Block_Control.BlockType.Indestructible);
-		Play.Hit(Play.Ball.gameObject, block.transform.GetChild(0).gameObject);
-		Play.Trigger(block.transform.GetChild(1).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+		Play.Hit(Play.Ball.gameObject, block.transform.FindChild("Part1").gameObject);
+		Play.Trigger(block.transform.FindChild("Part2").gameObject, Host.Make("Fire", null, typeof(Collider2D)));
 		Assert.Equal(1, block.hitPoints);
 		Assert.Equal(Block_Control.BlockState.Normal, block.blockState);
 	}
@@ -273,7 +273,7 @@ public class LevelTests {
 	public void BallAndBlockSoundsFollowMuteSFX() {
 		foreach(int mute in new[] { 0, 1 }) {
 			Play.Level("1_1", () => PlayerPrefs.SetInt("MuteSFX", mute));
-			GameObject part = GameObject.Find("Block3").transform.GetChild(0).gameObject;
+			GameObject part = GameObject.Find("Block3").transform.FindChild("Part1").gameObject;
 			Play.Hit(Play.Ball.gameObject, part);
 			Play.Hit(Play.Ball.gameObject, Host.Make("Wall", null));
 			Assert.Equal(mute == 0, part.audio.isPlaying);
@@ -317,7 +317,7 @@ public class LevelTests {
 			GameObject.Find("Block1").GetComponent<Block_Control>().dropItem = Block_Control.Items.ShieldBall;
 			GameObject.Find("Main Camera").GetComponent<Drop_Items_Control>().Items = new[] { Play.Item("ShieldBall") };
 		});
-		Play.Trigger(GameObject.Find("Block1").transform.GetChild(0).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+		Play.Trigger(GameObject.Find("Block1").transform.FindChild("Part1").gameObject, Host.Make("Fire", null, typeof(Collider2D)));
 		Host.Frame();
 		GameObject caught = GameObject.Find("ShieldBall");
 		Play.Trigger(Play.PaddlePart, caught);
@@ -388,19 +388,19 @@ public class LevelTests {
 		Player_Platform_Control paddle = Play.Paddle;
 		Catch("Minigun");
 		Assert.True(paddle.animation.IsPlaying("PreparingGuns"));
-		paddle.SendMessage("MinigunStatesControl", 2);
+		paddle.gameObject.SendMessage("MinigunStatesControl", 2);
 		Host.Frame();
 		Assert.True(paddle.animation.IsPlaying("ShootingGuns"));
-		paddle.SendMessage("MinigunShoots");
+		paddle.gameObject.SendMessage("MinigunShoots");
 		GameObject shot = GameObject.FindWithTag("LaunchedAmmunition");
 		Assert.Equal(paddle.transform.FindChild("Normal/Right/RightGun/RightBarrel").position, shot.transform.position);
-		paddle.SendMessage("MinigunShoots");
+		paddle.gameObject.SendMessage("MinigunShoots");
 		GameObject[] shots = GameObject.FindGameObjectsWithTag("LaunchedAmmunition");
 		Assert.Equal(paddle.transform.FindChild("Normal/Left/LeftGun/LeftBarrel").position, shots[1].transform.position);
 		Vector3 from = shot.transform.position;
 		Host.Run(0.5f);
 		Assert.Equal(from + new Vector3(0, 4, 0), shot.transform.position);
-		for(int i = 0; i < 4; i++) paddle.SendMessage("MinigunShoots");
+		for(int i = 0; i < 4; i++) paddle.gameObject.SendMessage("MinigunShoots");
 		Host.Frame();
 		Assert.True(paddle.animation.IsPlaying("HidingGuns"));
 		shot.transform.position = new Vector3(10.5f, 0, 0);
@@ -423,17 +423,17 @@ public class LevelTests {
 		Assert.Equal(Ghost_Control.GhostState.Casting, ghost.ghostState);
 		Assert.True(ghost.GetComponent<Animator>().GetBool("Casting_Spell"));
 		Assert.Equal(ghost.speed > 0 ? -1 : 1, ghost.transform.localScale.x);
-		ghost.SendMessage("FinishCasting");
+		ghost.gameObject.SendMessage("FinishCasting");
 		Assert.NotNull(GameObject.Find("Freeze(Clone)"));
 		Assert.Equal(Ghost_Control.GhostState.Idle, ghost.ghostState);
 		Play.Hit(ghost.gameObject, Play.Ball.gameObject);
 		Assert.Equal(Ghost_Control.GhostState.Hit, ghost.ghostState);
-		ghost.SendMessage("HitAnimationEnded");
+		ghost.gameObject.SendMessage("HitAnimationEnded");
 		Play.Ball.ballState = Player_Ball_Control.BallStates.Fire;
 		Play.Hit(ghost.gameObject, Play.Ball.gameObject);
 		Assert.Equal(Ghost_Control.GhostState.Death, ghost.ghostState);
 		Assert.False(ghost.collider2D.enabled);
-		ghost.SendMessage("DeathAnimationEnded");
+		ghost.gameObject.SendMessage("DeathAnimationEnded");
 		Host.Frame();
 		Assert.False(ghost);
 	}
@@ -442,13 +442,13 @@ public class LevelTests {
 	public void BuilderRepairsTheLastBrokenBlockAndItsScoreIsTakenBack() {
 		Level_Data_Control level = Play.Level();
 		Block_Control block = GameObject.Find("Block2").GetComponent<Block_Control>();
-		Play.Trigger(block.transform.GetChild(0).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+		Play.Trigger(block.transform.FindChild("Part1").gameObject, Host.Make("Fire", null, typeof(Collider2D)));
 		Assert.Equal(200, level.levelScore);
 		Ghost_Control builder = Ghost(Ghost_Control.GhostType.Builder, new Vector3(0, 1, 0));
 		Host.Run(1);
 		Assert.Equal(Ghost_Control.GhostState.Repairing, builder.ghostState);
 		Assert.Equal(block.transform.position, builder.transform.position);
-		builder.SendMessage("FinishRepairing");
+		builder.gameObject.SendMessage("FinishRepairing");
 		Host.Frame();
 		Assert.Equal(Block_Control.BlockState.Normal, block.blockState);
 		Assert.Equal(2, block.hitPoints);
@@ -476,7 +476,7 @@ public class LevelTests {
 		Ghost_Control shaman = Ghost(Ghost_Control.GhostType.Shaman, Vector3.zero);
 		shaman.castedGhosts = new[] { Play.Ghost("Ghost_Basic", Ghost_Control.GhostType.Basic) };
 		Host.Frame();
-		shaman.SendMessage("FinishCasting");
+		shaman.gameObject.SendMessage("FinishCasting");
 		Assert.NotNull(GameObject.Find("Ghost_Basic(Clone)"));
 		GameObject ammo = Host.Make("Shot", null, typeof(Collider2D));
 		ammo.tag = "LaunchedAmmunition";
@@ -523,7 +523,7 @@ public class LevelTests {
 		Host.Run(0.04f);
 		Assert.Equal("25", level.scoreDisplayText.text);
 		foreach(string name in new[] { "Block1", "Block2", "Block3" })
-			Play.Trigger(GameObject.Find(name).transform.GetChild(0).gameObject, Host.Make("Fire", null, typeof(Collider2D)));
+			Play.Trigger(GameObject.Find(name).transform.FindChild("Part1").gameObject, Host.Make("Fire", null, typeof(Collider2D)));
 		Host.Run(0.1f);
 		Assert.Equal(Level_Data_Control.GameState.Ended, level.gameState);
 		Assert.True(Play.Ball.GetComponent<Rigidbody2D>().isKinematic);

@@ -42,6 +42,12 @@ static class Play {
 	public static void Hit(GameObject receiver, GameObject other) { receiver.SendMessage("OnCollisionEnter2D", new Collision2D(other)); }
 	public static void Trigger(GameObject receiver, GameObject other) { receiver.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>()); }
 
+	public static int Children(Transform parent) {
+		int count = 0;
+		foreach(Transform child in parent) count++;
+		return count;
+	}
+
 	public static bool Logged(string text) { return Host.log.Exists(l => l.Contains(text)); }
 	public static int Count(string text) { return Host.log.FindAll(l => l.Contains(text)).Count; }
 

@@ -194,9 +194,9 @@ public class StoreTests {
 		Ghost_Control ghost = Play.Spawn<Ghost_Control>(Play.Ghost("Ghost_Basic", Ghost_Control.GhostType.Basic), Vector3.zero);
 		Transform bonusBar = GameObject.Find("Bonuses").transform;
 		Host.Run(2.9f);
-		Assert.Equal(0, bonusBar.childCount);
+		Assert.Equal(0, Play.Children(bonusBar));
 		Host.Run(0.2f);
-		Assert.Equal(5, bonusBar.childCount);
+		Assert.Equal(5, Play.Children(bonusBar));
 		foreach(Transform button in bonusBar) {
 			Assert.Equal("owned", button.GetComponent<Image>().sprite.name);
 			button.GetComponent<Button>().onClick.Invoke();

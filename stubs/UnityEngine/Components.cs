@@ -29,7 +29,7 @@ namespace UnityEngine {
 	public class Collider2D : Behaviour {
 		public bool isTrigger;
 		/* Width and height around the object's position, for hit tests. */
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 	}
 
 	/* The 3D collider, named by a script's field only. */
@@ -103,7 +103,6 @@ namespace UnityEngine {
 		public bool mute;
 		[NonSerialized] public bool isPlaying;
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public sealed class Sprite : Object { }
@@ -111,9 +110,7 @@ namespace UnityEngine {
 	public class Renderer : Component {
 		public bool enabled = true;
 	}
-	public sealed class SpriteRenderer : Renderer {
-		public Sprite sprite;
-	}
+	public sealed class SpriteRenderer : Renderer { }
 
 	public sealed class ParticleSystem : Component {
 		public bool enableEmission = true;

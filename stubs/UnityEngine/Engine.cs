@@ -135,13 +135,11 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
 		public static void LogError(object message) { Host.Print("Error: " + message); }
 		public static void LogException(Exception e) { Host.Print("Exception: " + (e.InnerException ?? e)); }
 	}
 
 	public sealed class Camera : Behaviour {
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 
 		public static Camera main {

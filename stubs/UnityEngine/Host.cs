@@ -211,7 +211,6 @@ namespace UnityEngine {
 			Transform t = go.transformField;
 			if(t.parentField != null) t.parentField.children.Remove(t);
 			t.parentField = null;
-			go.prefab = false;
 			go.activeField = false;
 			Refresh(go);
 			MarkDestroyed(go);

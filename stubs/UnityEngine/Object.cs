@@ -56,7 +56,6 @@ namespace UnityEngine {
 		[NonSerialized] internal bool keptOnLoad;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
 			Host.gameObjects.Add(this);
@@ -156,10 +155,8 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
@@ -175,7 +172,6 @@ namespace UnityEngine {
 			get { return enabledField; }
 			set { if(enabledField == value) return; enabledField = value; Host.Refresh(gameObjectField); }
 		}
-		public bool isActiveAndEnabled { get { return live; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
@@ -187,7 +183,6 @@ namespace UnityEngine {
 			c.Step();
 			return c;
 		}
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
 
 		public void Invoke(string methodName, float time) {
 			Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time });

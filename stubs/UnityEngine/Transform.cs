@@ -26,11 +26,9 @@ namespace UnityEngine {
 		}
 
 		public Transform parent { get { return parentField; } set { SetParent(value); } }
-		public Transform root { get { Transform t = this; while(t.parentField != null) t = t.parentField; return t; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
+		internal Transform root { get { Transform t = this; while(t.parentField != null) t = t.parentField; return t; } }
 
-		public Vector3 lossyScale {
+		internal Vector3 lossyScale {
 			get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); }
 		}
 		public Quaternion rotation {
@@ -42,8 +40,8 @@ namespace UnityEngine {
 			set { localPosition = parentField == null ? value : parentField.InverseTransformPoint(value); }
 		}
 
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 InverseTransformPoint(Vector3 p) {
+		internal Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		internal Vector3 InverseTransformPoint(Vector3 p) {
 			Vector3 s = lossyScale;
 			Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
@@ -68,7 +66,6 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-		public Transform Find(string path) { return FindChild(path); }
 
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
