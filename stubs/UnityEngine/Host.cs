@@ -81,7 +81,7 @@ namespace UnityEngine {
 		}
 
 		/* Runs build with waking held back, as a scene or prefab is wired before it wakes. */
-		public static void Build(Action build) {
+		static void Build(Action build) {
 			building++;
 			try { build(); }
 			finally { building--; }
