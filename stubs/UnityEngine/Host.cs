@@ -112,10 +112,8 @@ namespace UnityEngine {
 		public static void KeyDown(KeyCode key) { keysDown.Add(key); }
 		/* Puts the mouse on the screen point that the main camera shows at world point p. */
 		public static void PointAt(Vector2 p) {
-			Camera cam = Camera.main;
-			Vector3 c = cam.transform.position;
-			float halfWidth = cam.orthographicSize * Screen.width / Screen.height;
-			mousePosition = new Vector3(((p.x - c.x) / halfWidth + 1) / 2 * Screen.width, ((p.y - c.y) / cam.orthographicSize + 1) / 2 * Screen.height, 0);
+			Vector3 v = Camera.main.WorldToViewportPoint(p);
+			mousePosition = new Vector3(v.x * Screen.width, v.y * Screen.height, 0);
 		}
 
 		// Frames
