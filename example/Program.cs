@@ -17,7 +17,6 @@ public static class Program {
 	public static T Add<T>(string name, GameObject parent = null) where T : Component {
 		return Host.Make(name, parent, typeof(T)).GetComponent<T>();
 	}
-	public static Text Label(string name, GameObject parent) { return Add<Text>(name, parent); }
 
 	public static void Main() {
 		Host.AddScene("Preview", BuildPreview);
@@ -84,7 +83,7 @@ public static class Program {
 		Add<Camera>("Main Camera").tag = "MainCamera";
 		Add<Foo>("Store");
 		Add<FIRST_TIME_GIFT>("Gift");
-		Label("Coins", null).gameObject.AddComponent<ShowGoldAmmount>();
+		Add<Text>("Coins", null).gameObject.AddComponent<ShowGoldAmmount>();
 		AdMobShowHere ads = Add<AdMobShowHere>("Ads");
 		ads.ShowBanner = true;
 		ads.ShowInterstitial = true;
@@ -104,22 +103,22 @@ public static class Program {
 		canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(480, 800);
 		level.canvasTransform = canvas.GetComponent<RectTransform>();
 		Host.Make("InformationContainer", canvas, typeof(RectTransform));
-		level.scoreDisplayText = Label("Score", canvas);
-		level.livesText = Label("Lives", canvas);
+		level.scoreDisplayText = Add<Text>("Score", canvas);
+		level.livesText = Add<Text>("Lives", canvas);
 		level.comboContainer = Host.Make("ComboContainer", canvas);
 		level.GameMenu = Host.Make("GameMenu", canvas, typeof(IngameMenuControl));
 		level.OOPSText = Host.Make("OOPS", canvas, typeof(Text), typeof(OOPSControl));
 		level.OOPSText.SetActive(false);
 		GameObject popup = Host.Prefab("ScorePopUp", typeof(RectTransform), typeof(Image), typeof(Score_POPUP));
-		popup.GetComponent<Score_POPUP>().scoreText = Label("Text", popup);
+		popup.GetComponent<Score_POPUP>().scoreText = Add<Text>("Text", popup);
 		level.ScorePopUp = popup;
 
 		GameObject complete = Host.Make("CompleteMenu", canvas, typeof(AudioSource), typeof(CompleteMenu), typeof(GoogleAnalyticsV3));
 		CompleteMenu menu = complete.GetComponent<CompleteMenu>();
 		menu.anal = complete.GetComponent<GoogleAnalyticsV3>();
-		menu.resultText = Label("Result", complete);
-		menu.ScoreText = Label("CompleteScore", complete);
-		menu.goldText = Label("Gold", complete);
+		menu.resultText = Add<Text>("Result", complete);
+		menu.ScoreText = Add<Text>("CompleteScore", complete);
+		menu.goldText = Add<Text>("Gold", complete);
 		menu.stars = new GameObject[3];
 		for(int i = 0; i < 3; i++) {
 			menu.stars[i] = Host.Make("Star" + (i + 1), complete);

@@ -197,7 +197,7 @@ namespace UnityEngine {
 				Behaviour b = c as Behaviour;
 				if(b == null || b.destroyed) continue;
 				if(active && !b.awoken) { b.awoken = true; Call(b, "Awake", null); }
-				bool live = active && b.enabledField && !b.destroyed;
+				bool live = active && b.enabledField;
 				if(live && !b.live) { b.live = true; Call(b, "OnEnable", null); }
 				else if(!live && b.live) { b.live = false; Call(b, "OnDisable", null); }
 			}
