@@ -96,6 +96,5 @@ public class WorldInformation : MonoBehaviour {
 		scoreNumber.text = achievements.ToString ();
 		levelsNumber.text = levels.ToString()+"/"+worldLevelCount.ToString ();
 		starNumber.text = stars.ToString ();
-		Camera.main.GetComponent<ScoreTracker> ().globalStars += stars;
 	}
 }

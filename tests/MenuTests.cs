@@ -213,6 +213,7 @@ public class MenuTests {
 			PlayerPrefs.SetInt("1_" + i + "_stars", 3);
 			PlayerPrefs.SetInt("1_" + i + "_score", 1000);
 		}
+		for(int i = 1; i <= 4; i++) PlayerPrefs.SetInt("2_" + i + "_stars", 2);
 		Host.Load("WorldSelect", () => {
 			Host.Make("Main Camera", null, typeof(Camera), typeof(ScoreTracker)).tag = "MainCamera";
 			for(int w = 0; w < 3; w++) worlds[w] = World((w + 1).ToString());
@@ -224,8 +225,10 @@ public class MenuTests {
 		Assert.Equal("20000", worlds[0].scoreNumber.text);
 		Assert.Equal(WorldInformation.WorldState.Unlocked, worlds[1].worldState);
 		Assert.True(worlds[1].states[1].activeSelf && !worlds[1].states[0].activeSelf);
+		Assert.Equal("8", worlds[1].starNumber.text);
+		Host.Frame();
 		Assert.Equal(WorldInformation.WorldState.Locked, worlds[2].worldState);
-		Assert.Equal("15", worlds[2].starsNeeded.text);
+		Assert.Equal("7", worlds[2].starsNeeded.text);
 	}
 
 	[Fact]
