@@ -112,7 +112,7 @@ public class Player_Ball_Control : MonoBehaviour {
 				print ("platform not found");
 			}
 			try{
-				if(Input.GetTouch(0).phase == TouchPhase.Ended && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject()){
+				if(Input.GetTouch(0).phase == TouchPhase.Ended && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId)){
 					Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					if(mousePos.y < 5){
 						Vector2 playerBallPos = transform.position;

@@ -109,7 +109,7 @@ public class Player_Platform_Control : MonoBehaviour {
 			if(Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				// Check if Input is on user interface (GUI)... if so, don't do control
-				if (!EventSystem.current.IsPointerOverGameObject(-1))
+				if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
 				{
 					Vector3 touchPosition 					= Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 

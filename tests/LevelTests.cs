@@ -40,6 +40,15 @@ public class LevelTests {
 		paddle.platformState = Player_Platform_Control.PlatformControl.WaitingForBall;
 		Follow(-1, -3);
 		Assert.Equal(0.5f, PaddleX, 3);
+		paddle.platformState = Player_Platform_Control.PlatformControl.Normal;
+		Host.PointAt(new Vector2(-1, -3));
+		Host.touches.Add(new Touch { position = Host.mousePosition, phase = TouchPhase.Began });
+		Host.pointerOverUI = true;
+		Host.Run(0.2f);
+		Assert.Equal(0.5f, PaddleX, 3);
+		Host.pointerOverUI = false;
+		Host.Run(0.2f);
+		Assert.Equal(-1, PaddleX, 3);
 	}
 
 	[Fact]
@@ -87,6 +96,12 @@ public class LevelTests {
 		Player_Ball_Control ball = Play.Ball;
 		Assert.Equal(new Vector3(0, -3.4f, 0), ball.transform.position);
 		Assert.True(ball.ballArrow.activeSelf);
+		Host.touches.Add(new Touch { phase = TouchPhase.Ended });
+		Host.pointerOverUI = true;
+		Host.Frame();
+		Assert.Equal(Player_Ball_Control.BallMovement.StickToPlatform, ball.ballMovement);
+		Host.touches.Clear();
+		Host.pointerOverUI = false;
 		Host.PointAt(new Vector2(2, 2));
 		Host.Frame();
 		Vector3 toPointer = (new Vector3(2, 2, 0) - ball.ballArrow.transform.position).normalized;

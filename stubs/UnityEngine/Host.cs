@@ -34,6 +34,7 @@ namespace UnityEngine {
 
 		public static Vector3 mousePosition;
 		public static List<Touch> touches = new List<Touch>();
+		/* The mouse, or each touch while there are any, is over UI. */
 		public static bool pointerOverUI;
 		internal static bool mouseHeld, mouseDown, mouseUp;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();

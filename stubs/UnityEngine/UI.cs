@@ -30,8 +30,11 @@ namespace UnityEngine.EventSystems {
 	public sealed class EventSystem : Behaviour {
 		public static EventSystem current { get; private set; }
 
-		public bool IsPointerOverGameObject() { return Host.pointerOverUI; }
-		public bool IsPointerOverGameObject(int pointerId) { return Host.pointerOverUI; }
+		/* Pointer -1 is the mouse, which a touch screen has none of; a touch's pointer is its fingerId. */
+		public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
+		public bool IsPointerOverGameObject(int pointerId) {
+			return Host.pointerOverUI && (pointerId < 0 ? Host.touches.Count == 0 : Host.touches.Exists(t => t.fingerId == pointerId));
+		}
 
 		void OnEnable() { current = this; }
 		void OnDisable() { if(current == this) current = null; }
