@@ -51,6 +51,10 @@ public class StoreTests {
 		Assert.True(menu.nextButton.activeSelf && menu.restartButton.activeSelf && menu.menuButton.activeSelf);
 		Assert.Equal(1, Play.Count("Unlocked world / Player unlocked new world / 2"));
 		Assert.Equal(1, Play.Count("Unlocked world / Player unlocked new world / 3"));
+		Complete("2_25", 100, 3, () => {
+			for(int i = 1; i <= 24; i++) PlayerPrefs.SetInt("2_" + i + "_stars", 3);
+		});
+		Assert.Equal(0, PlayerPrefs.GetInt("2_26_stars", -1));
 	}
 
 	[Fact]

@@ -145,10 +145,10 @@ namespace Soomla.Store.Ghostanoid{
 						currentLvl = currentLvl.Substring(0, checkSecretLvl);
 					}
 					
-					// The successor unlock and the hidden-level check run only when the current
-					// level is 24 or lower.
-					if(shfit <= 25) {
-						if(PlayerPrefs.GetInt(currentLvl+"_"+shfit+"_stars") <= 0) {
+					// The successor unlock runs only when the current level is 24 or lower; the
+					// hidden-level check, which alone opens level 26, runs up to level 25.
+					if(shfit <= 26) {
+						if(shfit <= 25 && PlayerPrefs.GetInt(currentLvl+"_"+shfit+"_stars") <= 0) {
 							PlayerPrefs.SetInt(currentLvl+"_"+shfit+"_stars", 0);
 						}
 						CheckSecretLevel();
