@@ -37,7 +37,7 @@ public class WorldInformation : MonoBehaviour {
 
 		Camera.main.GetComponent<ScoreTracker>().globalStars += stars;
 		if(!gameObject.name.Equals("1")){
-			if(Camera.main.GetComponent<ScoreTracker>().globalStars <= int.Parse(gameObject.name)*50){
+			if(Camera.main.GetComponent<ScoreTracker>().globalStars < int.Parse(gameObject.name)*25){
 				worldState = WorldState.Locked;
 				states[0].SetActive(true);
 			}

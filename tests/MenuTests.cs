@@ -193,6 +193,12 @@ public class MenuTests {
 		Assert.Equal("No_Such_Alias", Syladex.Localization.GetString("No_Such_Alias"));
 	}
 
+	/* Counts the times the object it sits on is shown. */
+	class Shown : MonoBehaviour {
+		public int times;
+		void OnEnable() { times++; }
+	}
+
 	static WorldInformation World(string name) {
 		WorldInformation world = Play.Add<WorldInformation>(name);
 		world.worldLevelCount = 26;
@@ -200,7 +206,7 @@ public class MenuTests {
 		world.levelsNumber = Play.Add<Text>("Levels", world.gameObject);
 		world.starNumber = Play.Add<Text>("Stars", world.gameObject);
 		world.starsNeeded = Play.Add<Text>("Needed", world.gameObject);
-		world.states = new[] { Host.Make("Locked", world.gameObject), Host.Make("Unlocked", world.gameObject) };
+		world.states = new[] { Host.Make("Locked", world.gameObject, typeof(Shown)), Host.Make("Unlocked", world.gameObject) };
 		foreach(GameObject state in world.states) state.SetActive(false);
 		return world;
 	}
@@ -225,6 +231,7 @@ public class MenuTests {
 		Assert.Equal("20000", worlds[0].scoreNumber.text);
 		Assert.Equal(WorldInformation.WorldState.Unlocked, worlds[1].worldState);
 		Assert.True(worlds[1].states[1].activeSelf && !worlds[1].states[0].activeSelf);
+		Assert.Equal(0, worlds[1].states[0].GetComponent<Shown>().times);
 		Assert.Equal("8", worlds[1].starNumber.text);
 		Host.Frame();
 		Assert.Equal(WorldInformation.WorldState.Locked, worlds[2].worldState);
