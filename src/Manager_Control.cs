@@ -1,7 +1,7 @@
 /*
  * Shows a localized dialogue one sentence at a time while the game is paused. ShowDialog activates
- * the object, and its OnEnable sets timeScale to 0 through the shared IngameMenuControl. It then
- * loads a script whose sentences are separated by "::". Each ShowNextSentence call displays one
+ * the object, and its OnEnable sets timeScale to 0 through the shared IngameMenuControl (or
+ * directly without one). It then loads a script whose sentences are separated by "::". Each ShowNextSentence call displays one
  * sentence, setting the portrait and sound from an optional {n} index before it. When the script
  * is used up, it resets the portrait, hands unpausing to IngameMenuControl (or sets timeScale 1
  * without one) and hides itself.
@@ -28,7 +28,10 @@ public class Manager_Control : MonoBehaviour {
 	}
 
 	void OnEnable() {
-		cachedVer.SetTimeScale(0);
+		if(cachedVer != null)
+			cachedVer.SetTimeScale(0);
+		else
+			Time.timeScale = 0;
 	}
 
 	public void ShowDialog(string dialogName) {

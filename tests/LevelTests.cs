@@ -649,6 +649,14 @@ public class LevelTests {
 		other.SetActive(true);
 		Assert.Equal("Oops, the ball got away! That cost you a life.", manager.dialogText.text);
 		Assert.Equal("2", manager.managerImage.sprite.name);
+		manager.gameObject.SetActive(false);
+		manager.cachedVer = null;
+		Time.timeScale = 1;
+		manager.ShowDialog("Introduction");
+		Assert.Equal(0, Time.timeScale);
+		manager.ShowNextSentence();
+		manager.ShowNextSentence();
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
