@@ -1,10 +1,10 @@
 /*
  * Shows a localized dialogue one sentence at a time while the game is paused. ShowDialog activates
  * the object, and its OnEnable sets timeScale to 0 through the shared IngameMenuControl (or
- * directly without one). It then loads a script whose sentences are separated by "::". Each ShowNextSentence call displays one
- * sentence, setting the portrait and sound from an optional {n} index before it. When the script
- * is used up, it resets the portrait, hands unpausing to IngameMenuControl (or sets timeScale 1
- * without one) and hides itself.
+ * directly without one). It then loads a script whose sentences are separated by "::". Each
+ * ShowNextSentence call displays one sentence, setting the portrait and sound from an optional {n}
+ * index before it. When the script is used up, it resets the portrait, hands unpausing to
+ * IngameMenuControl (or sets timeScale 1 without one) and hides itself.
  */
 using UnityEngine;
 using UnityEngine.UI;
