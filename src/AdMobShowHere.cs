@@ -45,7 +45,7 @@ public class AdMobShowHere : MonoBehaviour {
 
 
 	void SetInterstitionalFrequency(){
-		if (!AdMobStatic.InterstitialsFrequences.Find(arg => arg.ContainsThisInterestial(interSW))) {
+		if (!AdMobStatic.InterstitialsFrequences.Exists(arg => arg.ContainsThisInterestial(interSW))) {
 			AdMobStatic.InterstitialsFrequences.Add (new AdMobInterstial (interSW));
 		}
 	}

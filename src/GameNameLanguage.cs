@@ -12,7 +12,7 @@ public class GameNameLanguage : MonoBehaviour {
     public Sprite ru;
 	// Use this for initialization
 	void Start () {
-        galrirelLanguage = (TextAsset)Resources.Load("Localization/" + DetectLanguage() + ".xml");
+        galrirelLanguage = (TextAsset)Resources.Load("Localization/" + DetectLanguage());
         if (DetectLanguage() == "Russian")
         {
           gameObject.GetComponent<Image>().sprite = ru;  

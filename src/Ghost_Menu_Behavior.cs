@@ -62,9 +62,9 @@ public class Ghost_Menu_Behavior : MonoBehaviour {
 			{
 				Color nColor = GetComponent<Image>().color;
 				nColor.a += Time.deltaTime/2;
-				if (nColor.a>=255f)
+				if (nColor.a>=1f)
 				{
-					nColor.a = 255f;
+					nColor.a = 1f;
 				}
 				GetComponent<Image>().color = nColor;
 			}

@@ -23,6 +23,7 @@ public class IngameMenuControl : MonoBehaviour {
 
 	public void ExitPause () {//set pause off
 		if(pS == PauseStates.Paused) {
+			StopAllCoroutines();
 			StartCoroutine(WaitBeforeContinue());
 		}
 	}

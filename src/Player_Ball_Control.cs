@@ -329,10 +329,10 @@ public class Player_Ball_Control : MonoBehaviour {
 		if(collision.gameObject.name == "Small" || collision.gameObject.name == "Normal" || collision.gameObject.name == "Large" ){
 			foreach (ContactPoint2D contact in collision.contacts) {
 				if(collision.transform.position.x - contact.point.x >= 0.45f){
-					rb.velocity = (rb.velocity.normalized * maxVelocity) + (Vector2.up ) + (Vector2.right * -1 * contact.point.x) ;
+					rb.velocity = (rb.velocity.normalized * maxVelocity) + (Vector2.up ) + (Vector2.right * -1 * (collision.transform.position.x - contact.point.x)) ;
 				}
 				if(collision.transform.position.x - contact.point.x <= -0.45f){
-					rb.velocity = (rb.velocity.normalized * maxVelocity) + (Vector2.up ) + (Vector2.right * contact.point.x);
+					rb.velocity = (rb.velocity.normalized * maxVelocity) + (Vector2.up ) + (Vector2.right * (contact.point.x - collision.transform.position.x));
 				}
 			}
 		}

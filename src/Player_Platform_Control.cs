@@ -73,7 +73,7 @@ public class Player_Platform_Control : MonoBehaviour {
 			}
 			catch
 			{
-				if (Input.GetMouseButtonUp(0))
+				if (!Input.GetMouseButton(0))
 				{
 					stop = false;
 				}
@@ -447,7 +447,7 @@ public class Player_Platform_Control : MonoBehaviour {
 		foreach (Transform child in transform)
 		{
 			// If platform is NOT small
-			if (child.gameObject.activeSelf)
+			if (child.gameObject.activeSelf && child.name == platformSize.ToString() && platformSize != PlatformSize.Small)
 			{
 				minigunState = MinigunStates.Preparing;
 				minigunAmmo = minigunAmmoConst;

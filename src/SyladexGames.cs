@@ -1,8 +1,8 @@
 /*
  * Toggles a slide-in panel with a screen shadow. Interacted(true) is accepted only while no
  * animation plays and no request is pending. The next FixedUpdate with the animation idle plays
- * SyladexSlideIn or SyladexSlideOut and flips buttonState between Hiden and Showing. It clears
- * the request only once playback has started, so a clip that fails to start is retried. Pressed
+ * SyladexSlideIn or SyladexSlideOut. Only once playback has started does it flip buttonState
+ * between Hiden and Showing and clear the request, so a clip that fails to start is retried. Pressed
  * and Swiped are not handled by the switch.
  */
 using UnityEngine;
@@ -32,12 +32,12 @@ public class SyladexGames : MonoBehaviour {
 					case ButtonState.Hiden: 
 						screenShadow.SetActive(true);
 						animation.Play("SyladexSlideIn");
-						buttonState = ButtonState.Showing;
+						if(animation.isPlaying) buttonState = ButtonState.Showing;
 					break;
 					case ButtonState.Showing:
 						screenShadow.SetActive(false);
 						animation.Play("SyladexSlideOut");
-						buttonState = ButtonState.Hiden;
+						if(animation.isPlaying) buttonState = ButtonState.Hiden;
 					break;
 				}
 				if(interacted) {

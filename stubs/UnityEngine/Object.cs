@@ -184,6 +184,10 @@ namespace UnityEngine {
 			return c;
 		}
 
+		public void StopAllCoroutines() {
+			foreach(Coroutine c in Host.coroutines) if(c.owner == this) c.done = true;
+		}
+
 		public void Invoke(string methodName, float time) {
 			Host.invokes.Add(new Host.Invocation { target = this, method = methodName, at = Time.time + time });
 		}

@@ -20,11 +20,11 @@ namespace Soomla.Store.Ghostanoid {
 		public const string NO_ADS_LIFETIME_PRODUCT_ID 			= "no_ads";
 		
 		//Goods
-		public const string ENLARGER_GOOD_ITEM_ID					= "enlarger";
-		public const string BALL_GOOD_ITEM_ID					= "ball";
-		public const string FIREBALL_GOOD_ITEM_ID 				= "fireball";
-		public const string MINIGUN_GOOD_ITEM_ID 				= "minigun";
-		public const string GHOSTPLOSION_GOOD_ITEM_ID 			= "ghostplosion";
+		public const string ENLARGER_GOOD_ITEM_ID					= "enlarger_good";
+		public const string BALL_GOOD_ITEM_ID					= "ball_good";
+		public const string FIREBALL_GOOD_ITEM_ID 				= "fireball_good";
+		public const string MINIGUN_GOOD_ITEM_ID 				= "minigun_good";
+		public const string GHOSTPLOSION_GOOD_ITEM_ID 			= "ghostplosion_good";
 
 		
 		// Currencies
