@@ -7,12 +7,12 @@ public class GameNameLanguage : MonoBehaviour {
     {
             return Application.systemLanguage.ToString();
     }
-    private TextAsset galrirelLanguage;
+    private TextAsset languageFile;
     public Sprite en;
     public Sprite ru;
 	// Use this for initialization
 	void Start () {
-        galrirelLanguage = (TextAsset)Resources.Load("Localization/" + DetectLanguage());
+        languageFile = (TextAsset)Resources.Load("Localization/" + DetectLanguage());
         if (DetectLanguage() == "Russian")
         {
           gameObject.GetComponent<Image>().sprite = ru;  

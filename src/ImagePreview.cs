@@ -13,7 +13,7 @@ public class ImagePreview : MonoBehaviour {
 
 
 	// Use this for initialization
-    TextAsset galrirelLanguage;
+    TextAsset languageFile;
 	void Start () {
         if(!PlayerPrefs.HasKey("GameLaunchedCount"))
         {
@@ -25,7 +25,7 @@ public class ImagePreview : MonoBehaviour {
             PlayerPrefs.SetInt("GameLaunchedCount",PlayerPrefs.GetInt("GameLaunchedCount")+1);
         }
 
-        galrirelLanguage = (TextAsset)Resources.Load("Localization/" + DetectLanguage() + ".xml");
+        languageFile = (TextAsset)Resources.Load("Localization/" + DetectLanguage() + ".xml");
 	    if (DetectLanguage() == "Russian")
 	    {
 	        gameObject.GetComponent<Image>().sprite = ruPreview;  
