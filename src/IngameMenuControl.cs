@@ -14,30 +14,30 @@ public class IngameMenuControl : MonoBehaviour {
 		Paused,
 		ExitingPause	//добавлен - будем выходить из паузы
 	}
-	private PauseStates pS = PauseStates.Unpaused;
+	private PauseStates pauseState = PauseStates.Unpaused;
 
-	public void SetTimeScale(float dTime) {
-		Time.timeScale = dTime;
-		if(dTime == 0) pS = PauseStates.Paused;
+	public void SetTimeScale(float timeScale) {
+		Time.timeScale = timeScale;
+		if(timeScale == 0) pauseState = PauseStates.Paused;
 	}
 
 	public void ExitPause () {//set pause off
-		if(pS == PauseStates.Paused) {
+		if(pauseState == PauseStates.Paused) {
 			StopAllCoroutines();
 			StartCoroutine(WaitBeforeContinue());
 		}
 	}
 
 	IEnumerator WaitBeforeContinue() {
-		pS = PauseStates.ExitingPause;
+		pauseState = PauseStates.ExitingPause;
 
 		yield return StartCoroutine(CoroutineUtilities.WaitForRealTime(1.5f));
 
 		// A SetTimeScale(0) during the wait sets the state back to Paused, which cancels this
 		// resume.
-		if(pS == PauseStates.ExitingPause) {
+		if(pauseState == PauseStates.ExitingPause) {
 			Time.timeScale = 1;
-			pS = PauseStates.Unpaused;
+			pauseState = PauseStates.Unpaused;
 		}
 	}
 

@@ -22,7 +22,7 @@ public class LastActiveMenu : MonoBehaviour {
 		}
 	}
 
-	public void SetCurrentMenuToLastActive(string deleg) {
-		lastActiveMenuName = deleg;
+	public void SetCurrentMenuToLastActive(string menuName) {
+		lastActiveMenuName = menuName;
 	}
 }

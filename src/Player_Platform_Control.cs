@@ -384,9 +384,9 @@ public class Player_Platform_Control : MonoBehaviour {
 		}
 	}
 
-	void MinigunStatesControl(MinigunStates argum)
+	void MinigunStatesControl(MinigunStates state)
 	{
-		minigunState = argum;
+		minigunState = state;
 	}
 
 	void MinigunShoots()

@@ -25,8 +25,8 @@ public class Score_POPUP : MonoBehaviour {
 		}
 	}
 	
-	public void SetScore(float scoreDelegate)
+	public void SetScore(float score)
 	{
-		scoreText.text = scoreDelegate.ToString();
+		scoreText.text = score.ToString();
 	}
 }
