@@ -16,13 +16,13 @@ public class LevelPreview : MonoBehaviour {
 		
 		try
 		{
-			int pathIndex = int.Parse(Application.loadedLevelName.Substring(0,Application.loadedLevelName.IndexOf("_")));
+			int worldNumber = int.Parse(Application.loadedLevelName.Substring(0,Application.loadedLevelName.IndexOf("_")));
 			
-			levelName.text = Syladex.Localization.GetString("World_Name_"+pathIndex);			
+			levelName.text = Syladex.Localization.GetString("World_Name_"+worldNumber);			
 			
-			int rndindex = int.Parse(Application.loadedLevelName.Substring(Application.loadedLevelName.IndexOf("_")+1));
+			int levelNumber = int.Parse(Application.loadedLevelName.Substring(Application.loadedLevelName.IndexOf("_")+1));
 			
-			levelId.text = Syladex.Localization.GetString("Level") + rndindex.ToString();
+			levelId.text = Syladex.Localization.GetString("Level") + levelNumber.ToString();
 		}
 		catch
 		{
