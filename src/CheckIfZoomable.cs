@@ -36,17 +36,14 @@ public class CheckIfZoomable : MonoBehaviour {
 			int allStars = 0;
 			// A currentWorld such as "2_1" is cut at the underscore, so the sum reads keys
 			// "2_1_stars" through "2_25_stars".
-			string temp = currentWorld;
-			int checkSecretLevel = temp.IndexOf("_");
-			int shift = 0;
-			if(checkSecretLevel > 0) {
-				shift =  int.Parse(temp.Substring(checkSecretLevel+1));
-				shift++;
-				temp = temp.Substring(0, checkSecretLevel);
+			string world = currentWorld;
+			int worldEnd = world.IndexOf("_");
+			if(worldEnd > 0) {
+				world = world.Substring(0, worldEnd);
 			}
 			for (int i = 1; i <= 25; i++) {
-				if(PlayerPrefs.GetInt(temp + "_" + i + "_stars") > 0) {
-					allStars += PlayerPrefs.GetInt(temp + "_" + i + "_stars");
+				if(PlayerPrefs.GetInt(world + "_" + i + "_stars") > 0) {
+					allStars += PlayerPrefs.GetInt(world + "_" + i + "_stars");
 				}
 			}
 			if(starsAmmount != null) {

@@ -115,12 +115,11 @@ namespace Soomla.Store.Ghostanoid{
 			}
 			if(!showInfo) {
 				string levelName = Application.loadedLevelName;
-				int checkSecretLevel = levelName.IndexOf("_");
-				int shift = 0;
+				int underscoreIndex = levelName.IndexOf("_");
 				// Parses the level number after the underscore of the scene name. For example,
 				// "1_25" gives 25, which hides Next; below that, Next appears only on a win.
-				shift =  int.Parse(levelName.Substring(checkSecretLevel+1));
-				if(shift > 24) {
+				int levelNumber =  int.Parse(levelName.Substring(underscoreIndex+1));
+				if(levelNumber > 24) {
 					nextButton.SetActive(false);
 				}
 				else if(remainingLives >= 0)
@@ -135,21 +134,21 @@ namespace Soomla.Store.Ghostanoid{
 				if(stars > PlayerPrefs.GetInt(Application.loadedLevelName+"_stars")){
 					PlayerPrefs.SetInt(Application.loadedLevelName+"_stars", stars);
 					string currentLvl = Application.loadedLevelName;
-					int checkSecretLvl = currentLvl.IndexOf("_");
-					int shfit = 0;
+					int worldEnd = currentLvl.IndexOf("_");
+					int nextLevel = 0;
 					// The following level, for example "1_8" after "1_7", is raised from a locked
 					// -1 or a missing key to 0 so that it appears.
-					if(checkSecretLvl > 0) {
-						shfit =  int.Parse(currentLvl.Substring(checkSecretLvl+1));
-						shfit++;
-						currentLvl = currentLvl.Substring(0, checkSecretLvl);
+					if(worldEnd > 0) {
+						nextLevel =  int.Parse(currentLvl.Substring(worldEnd+1));
+						nextLevel++;
+						currentLvl = currentLvl.Substring(0, worldEnd);
 					}
 					
 					// The successor unlock runs only when the current level is 24 or lower; the
 					// hidden-level check, which alone opens level 26, runs up to level 25.
-					if(shfit <= 26) {
-						if(shfit <= 25 && PlayerPrefs.GetInt(currentLvl+"_"+shfit+"_stars") <= 0) {
-							PlayerPrefs.SetInt(currentLvl+"_"+shfit+"_stars", 0);
+					if(nextLevel <= 26) {
+						if(nextLevel <= 25 && PlayerPrefs.GetInt(currentLvl+"_"+nextLevel+"_stars") <= 0) {
+							PlayerPrefs.SetInt(currentLvl+"_"+nextLevel+"_stars", 0);
 						}
 						CheckSecretLevel();
 					}
@@ -199,26 +198,23 @@ namespace Soomla.Store.Ghostanoid{
 			
 		}
 		/// <summary>
-		/// Sums the stars of levels 1 to 25 in the current world. The hidden key temp_26_stars is
+		/// Sums the stars of levels 1 to 25 in the current world. The hidden key world_26_stars is
 		/// set to 0 only at exactly 75, which means three stars on every level.
 		/// </summary>
 		private void CheckSecretLevel(){
 			int allStars = 0;
-			string temp = Application.loadedLevelName;
-			int checkSecretLevel = temp.IndexOf("_");
-			int shift = 0;
-			if(checkSecretLevel > 0) {
-				shift =  int.Parse(temp.Substring(checkSecretLevel+1));
-				shift++;
-				temp = temp.Substring(0, checkSecretLevel);
+			string world = Application.loadedLevelName;
+			int worldEnd = world.IndexOf("_");
+			if(worldEnd > 0) {
+				world = world.Substring(0, worldEnd);
 			}
 			for (int i = 1; i <= 25; i++) {
-				if(PlayerPrefs.GetInt(temp + "_" + i + "_stars") > 0) {
-					allStars += PlayerPrefs.GetInt(temp + "_" + i + "_stars");
+				if(PlayerPrefs.GetInt(world + "_" + i + "_stars") > 0) {
+					allStars += PlayerPrefs.GetInt(world + "_" + i + "_stars");
 				}
 			}
 			if(allStars == 75) {
-				PlayerPrefs.SetInt(temp +"_26_stars", 0);
+				PlayerPrefs.SetInt(world +"_26_stars", 0);
 			}
 		}
 		
