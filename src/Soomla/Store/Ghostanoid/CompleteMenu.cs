@@ -38,7 +38,7 @@ namespace Soomla.Store.Ghostanoid{
 		/// <summary>
 		/// The displayed score, animated from 0 up to levelCompleteScore.
 		/// </summary>
-		private float step;
+		private float displayedScore;
 		private bool showInfo;
 		
 		public AudioClip winSound;
@@ -57,8 +57,8 @@ namespace Soomla.Store.Ghostanoid{
 		private float delay = 0.5f;
 		
 		/// <summary>
-		/// Makes the coin grant run once, even though step stays at its target on every later
-		/// frame.
+		/// Makes the coin grant run once, even though displayedScore stays at its target on
+		/// every later frame.
 		/// </summary>
 		private bool giveGold = true;
 		
@@ -95,12 +95,12 @@ namespace Soomla.Store.Ghostanoid{
 		void Update () {
 			// Adding score*dt/2 each frame reaches the target in two seconds whatever the score;
 			// for example, 10000 grows by 5000 per second.
-			if(step < levelCompleteScore) {
-				step += levelCompleteScore * Time.deltaTime/2;
+			if(displayedScore < levelCompleteScore) {
+				displayedScore += levelCompleteScore * Time.deltaTime/2;
 				PlayCountSound();
 			}
-			if(step >= levelCompleteScore) {
-				step = levelCompleteScore;
+			if(displayedScore >= levelCompleteScore) {
+				displayedScore = levelCompleteScore;
 				if(starIndex <= remainingLives) {
 					ShowCompletionRank();
 				}
@@ -108,7 +108,7 @@ namespace Soomla.Store.Ghostanoid{
 				// win, 12000 points give 2 coins through integer division.
 				if(giveGold) {
 					if(remainingLives >= 0)
-						goldToPlayer = (int)step / 5000;
+						goldToPlayer = (int)displayedScore / 5000;
 					StoreInventory.GiveItem(GhostanoidAssets.COIN_CURRENCY.ItemId, goldToPlayer);
 					giveGold = false;
 				}
@@ -191,10 +191,10 @@ namespace Soomla.Store.Ghostanoid{
 			}
 			// Only a win shows a coin preview, recomputed each frame from the animated score.
 			if(remainingLives >= 0) {
-				goldToPlayer = (int)step / 5000;
+				goldToPlayer = (int)displayedScore / 5000;
 				goldText.text = "+" + goldToPlayer.ToString();
 			}
-			ScoreText.text = ((int)step).ToString();
+			ScoreText.text = ((int)displayedScore).ToString();
 			
 		}
 		/// <summary>
