@@ -14,7 +14,7 @@ namespace Soomla.Store.Ghostanoid
     VirtualCurrencyPack fifty;
     VirtualCurrencyPack hundred;
 
-    string s = "<nothing>";
+    string eventLog = "<nothing>";
 
     void Start() {
       StoreEvents.OnSoomlaStoreInitialized += this.onStoreControllerInitialized;
@@ -37,23 +37,23 @@ namespace Soomla.Store.Ghostanoid
 
     public void onMarketPurchaseStarted(PurchasableVirtualItem pvi) {
       Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-      s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+      eventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
 
     public void onMarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra) {
       Debug.Log("OnMarketPurchase: " + pvi.ItemId);
-      s += "OnMarketPurchase: " + pvi.ItemId;
+      eventLog += "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void onItemPurchaseStarted(PurchasableVirtualItem pvi) {
 
       Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-      s += "OnItemPurchaseStarted: " + pvi.ItemId;
+      eventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
     public void onItemPurchased(PurchasableVirtualItem pvi, string payload) {
       Debug.Log("OnItemPurchased: " + pvi.ItemId);
-      s += "OnItemPurchased: " + pvi.ItemId;
+      eventLog += "OnItemPurchased: " + pvi.ItemId;
     }
 
     public void onStoreControllerInitialized() {
@@ -66,12 +66,12 @@ namespace Soomla.Store.Ghostanoid
       hundred = (VirtualCurrencyPack)StoreInfo.GetItemByItemId("coins_20000");
 
       Debug.Log("OnStoreControllerInitialized");
-      s += "OnStoreControllerInitialized";
+      eventLog += "OnStoreControllerInitialized";
     }
 
     public void onUnexpectedErrorInStore(string err) {
       Debug.Log("OnUnexpectedErrorInStore" + err);
-      s += "OnUnexpectedErrorInStore" + err;
+      eventLog += "OnUnexpectedErrorInStore" + err;
     }
   }
 }
