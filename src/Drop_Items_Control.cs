@@ -6,7 +6,7 @@ public class Drop_Items_Control : MonoBehaviour {
 		foreach(GameObject Item in Items){
 			if(Item.name.Equals(desired_Item_Name)){
 				GameObject item = Instantiate (Item,item_Pos,transform.rotation) as GameObject;
-				item.name = desired_Item_Name.ToString();
+				item.name = desired_Item_Name;
 			}
 		}
 	}

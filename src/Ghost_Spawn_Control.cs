@@ -10,7 +10,7 @@ public class Ghost_Spawn_Control : MonoBehaviour {
 		{
 			if (ghost.name == ghost_Name)
 			{ GameObject ghostInsp = Instantiate(ghost,ghost_Position,transform.rotation) as GameObject;
-			ghostInsp.name = "Ghost_"+ghost_Name.ToString();
+			ghostInsp.name = "Ghost_"+ghost_Name;
 			}
 		}
 	}

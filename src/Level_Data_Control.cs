@@ -110,13 +110,13 @@ public class Level_Data_Control : MonoBehaviour {
 	
 	public void ShowBlockScorePopUp(GameObject caller, float callerScore)
 	{
-		Vector2 ViewportPosition=(Vector2)Camera.main.WorldToViewportPoint(caller.transform.position);
+		Vector2 ViewportPosition=Camera.main.WorldToViewportPoint(caller.transform.position);
 		Vector2 WorldObject_ScreenPosition=new Vector2(
 	    ((ViewportPosition.x*canvasTransform.sizeDelta.x)-(canvasTransform.sizeDelta.x*0.5f)),
 	    ((ViewportPosition.y*canvasTransform.sizeDelta.y)-(canvasTransform.sizeDelta.y*0.5f)));
 		GameObject newPopUp = Instantiate(ScorePopUp,WorldObject_ScreenPosition,ScorePopUp.transform.rotation) as GameObject;
 		newPopUp.transform.SetParent(informCont,false);
-		(newPopUp.GetComponent<Score_POPUP>()).SetScore(callerScore);
+		newPopUp.GetComponent<Score_POPUP>().SetScore(callerScore);
 	}
 	public GameObject OOPSText;
 	public void ShowOOPSText()
