@@ -47,7 +47,6 @@ public class Player_Platform_Control : MonoBehaviour {
 		clayTimerConst		 	= clayTimer;
 		invertTimerConst		= invertTimer;
 		frozenTimerConst		= frozenTimer;
-		clayTimerConst 			= clayTimer;
 	}
 
 	void FixedUpdate() 
