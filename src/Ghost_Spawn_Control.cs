@@ -9,8 +9,8 @@ public class Ghost_Spawn_Control : MonoBehaviour {
 		foreach(GameObject ghost in ghosts)
 		{
 			if (ghost.name == ghost_Name)
-			{ GameObject ghostInsp = Instantiate(ghost,ghost_Position,transform.rotation) as GameObject;
-			ghostInsp.name = "Ghost_"+ghost_Name;
+			{ GameObject newGhost = Instantiate(ghost,ghost_Position,transform.rotation) as GameObject;
+			newGhost.name = "Ghost_"+ghost_Name;
 			}
 		}
 	}
